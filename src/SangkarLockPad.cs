@@ -62,7 +62,7 @@ public class SangkarLockPad : MonoBehaviour
         }
         else
         {
-            currentStrike = 1;
+            currentStrike = 0;
         }
     }
 }
