@@ -312,8 +312,13 @@ public class JobTests
         }
         Play("Level1");
         Turn(0);
-        // Ring by ring from the outside in; the answer is checked after each turn.
         var answer = new[] { 2, 4, 1 };
+        // A full round of the inner ring wraps back to its face, with ring1 off its answer meanwhile.
+        if (Face(1) == answer[1]) Turn(1);
+        int start = Face(2);
+        for (int k = 0; k < 5; k++) Turn(2);
+        Assert.Equal(start, Face(2));
+        // Ring by ring from the outside in; the answer is checked after each turn.
         for (int i = 0; i < 3; i++)
             for (int tries = 0; Face(i) != answer[i]; tries++) {
                 Assert.True(tries < 5);
