@@ -104,14 +104,14 @@ public class InteractToneCutscene : MonoBehaviour
     #region C1
     void CountToneClicked() {
         clickedTone++;
-        // Walks thresholds from highest down so the largest one reached applies.
+        // Acts only on the click that reaches a threshold, so each phase change runs once.
         for (int i = toneCounter.Length - 1; i >= 0; i--)
         {
-            if (clickedTone >= toneCounter[toneCounter.Length - 1]) {
+            if (clickedTone == toneCounter[toneCounter.Length - 1]) {
                 EndToneCollecting();
                 break;
             }
-            if (clickedTone >= toneCounter[i] && i < toneCounter.Length - 1)
+            if (clickedTone == toneCounter[i] && i < toneCounter.Length - 1)
             {
                 // Clicks are reported as blocked until the new portrait finishes fading in.
                 canBeClicked = false;

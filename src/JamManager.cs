@@ -39,7 +39,8 @@ public class JamManager : MonoBehaviour
     void CheckAnswer() {
         FMODUnity.RuntimeManager.CreateInstance(clockSound).start();
 
-        if (curJam == jamAnswer && curMenit == menitAnswer) {
+        // The hands wrap to 0, so an answer of 12 hours or 60 minutes is met at 0.
+        if (curJam == jamAnswer % 12 && curMenit == menitAnswer % 60) {
             // Colliders off so the solved clock cannot be moved.
             jam.GetComponent<Collider2D>().enabled = false;
             menit.GetComponent<Collider2D>().enabled = false;

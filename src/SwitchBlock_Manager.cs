@@ -26,6 +26,8 @@ public class SwitchBlock_Manager : MonoBehaviour
                 break;
             }
         }
+        // A press before the two seconds are up cancels the pending win.
+        StopAllCoroutines();
         if (yesAnswer == true)
         {
             // The next object appears two seconds later, then this manager disables itself.

@@ -161,15 +161,18 @@ public class JobTests
         Assert.True(Logged("tone(Clone) cannot be reached: inactive, or no enabled collider"));
         for (int n = 1; n <= 40; n++) {
             TakeTones(n);
-            Assert.Equal(n >= 10, Logged("FMOD music: CutscenePhase = 2"));
-            Assert.Equal(n >= 20, Logged("FMOD music: CutscenePhase = 3"));
-            Assert.Equal(n >= 30, Logged("FMOD music: CutscenePhase = 4"));
-            Assert.Equal(n >= 40, Logged("Fungus message: tonesCollected"));
+            // Each phase change and the end run once, on the click that reaches them.
+            Assert.Equal(n >= 10 ? 1 : 0, Count("FMOD music: CutscenePhase = 2"));
+            Assert.Equal(n >= 20 ? 1 : 0, Count("FMOD music: CutscenePhase = 3"));
+            Assert.Equal(n >= 30 ? 1 : 0, Count("FMOD music: CutscenePhase = 4"));
+            Assert.Equal(n >= 40 ? 1 : 0, Count("Fungus message: tonesCollected"));
         }
         var tones = UnityEngine.Object.FindObjectsOfType<InteractToneObject>();
         Do("wait 2");
         Assert.All(tones, t => Assert.False(t));
         Assert.Equal(new float[] { 0, 0, 0, 1, 1 }, new[] { "eda", "portrait1", "portrait2", "portrait3", "portrait4" }.Select(Alpha));
+        TakeTones(41);
+        Assert.Equal(1, Count("Fungus message: tonesCollected"));
     }
 
     [Fact]
@@ -216,6 +219,10 @@ public class JobTests
         Do("click minuteHand", "click hourHand");
         Assert.Equal(270, Z("minuteHand"), 3);
         Assert.Equal(270, Z("hourHand"), 3);
+        // 12 hours and 60 minutes are the hands at 0.
+        Play("Level1", "set clock jamAnswer 12", "set clock menitAnswer 60");
+        for (int i = 0; i < 12; i++) Do("click hourHand");
+        Assert.True(Active("clockDrawer"));
     }
 
     [Fact]
