@@ -26,7 +26,7 @@ public class OwlFMODController : MonoBehaviour
     void SetupMusic()
     {
         // The Chapter parameter follows the current level number so the music matches the chapter.
-        emitter.SetParameter("Chapter", (float)GameData.instance.GetCurrentLevel());
+        emitter.SetParameter("Chapter", GameData.instance.GetCurrentLevel());
     }
 
     public void FadeLevelBGM(float value)
