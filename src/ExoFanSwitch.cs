@@ -25,7 +25,6 @@ public class ExoFanSwitch : MonoBehaviour
 
     void FixedUpdate()
     {
-        Quaternion deltaRotation = Quaternion.Euler(m_EulerAngleVelocity * Time.deltaTime);
         // speed is degrees per second: 100 at a 0.02 s step turns 2 degrees clockwise.
         outerFan.MoveRotation(outerFan.rotation - speed * Time.fixedDeltaTime);
     }
