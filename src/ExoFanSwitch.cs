@@ -8,7 +8,6 @@ public class ExoFanSwitch : MonoBehaviour
     SpriteRenderer sr;
     float speed;
 
-    Vector3 m_EulerAngleVelocity;
     /// <summary>
     /// True means running; it starts in step with the fan's on state.
     /// </summary>
@@ -20,7 +19,6 @@ public class ExoFanSwitch : MonoBehaviour
         sr = GetComponent<SpriteRenderer>();
         sr.flipY = isMuter ? false : true;
         speed = isMuter ? 100 : 0; 
-        m_EulerAngleVelocity = new Vector3(0, 0, -100);
     }
 
     void FixedUpdate()
