@@ -26,7 +26,7 @@ public class JobTests
         foreach (var c in commands) Commands.Do(c);
     }
 
-    bool Logged(string line) => log.ToString().Split(Environment.NewLine).Contains(line);
+    bool Logged(string line) => Count(line) > 0;
     int Count(string line) => log.ToString().Split(Environment.NewLine).Count(l => l == line);
     static GameObject O(string name) => Scenes.Find(name);
     static bool Active(string name) => O(name).activeSelf;
